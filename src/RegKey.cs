@@ -1,0 +1,273 @@
+using System;
+using Microsoft.Win32;
+
+namespace AuReco
+{
+    class RegKey
+    {
+        public RegKey()
+        {
+        }
+
+        /// <summary>
+        /// Reads the component path from LOCAL_MACHINE; the key is opened read-only.
+        /// </summary>
+        public static String getAppPath()
+        {
+            // A missing install key or missing DLLPath value both yield "", never null.
+            RegistryKey rwk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Pelvitia\\OPRLTRAILCL\\1.0");
+            if (rwk == null)
+            {
+                return "";
+            }
+
+            String appPath = (String)rwk.GetValue("DLLPath");
+            rwk.Close();
+
+            if (appPath == null)
+            {
+                appPath = "";
+            }
+
+            return appPath;
+        }
+
+        /// <summary>
+        /// Returns true only when both association keys were removed; a failure on the second can
+        /// leave ".arb" already deleted.
+        /// </summary>
+        public static Boolean deleteRegKeyArb(int glbChannelType)
+        {
+            try
+            {
+                // For this channel type the association lives under CURRENT_USER
+                if (glbChannelType == 7)
+                {
+                    // DeleteSubKeyTree throws ArgumentException when the key does not exist, so a
+                    // missing ".arb" returns false and "arbfile" is then not attempted.
+                    Registry.CurrentUser.DeleteSubKeyTree("Software\\Classes\\.arb");
+                    Registry.CurrentUser.DeleteSubKeyTree("Software\\Classes\\arbfile");
+                }
+                else
+                {
+                    Registry.ClassesRoot.DeleteSubKeyTree(".arb");
+                    Registry.ClassesRoot.DeleteSubKeyTree("arbfile");
+                }
+            }
+            catch (System.ArgumentNullException)
+            {
+                return false;
+            }
+            catch (System.ArgumentException)
+            {
+                return false;
+            }
+            catch (System.Security.SecurityException)
+            {
+                return false;
+            }
+            catch (System.ObjectDisposedException)
+            {
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Returns true only when both ".arb" and "arbfile" keys exist in the hive chosen by the
+        /// channel type.
+        /// </summary>
+        public static Boolean checkRegKeyArb(int glbChannelType)
+        {
+            RegistryKey userKey = null;
+            RegistryKey rootKey = null;
+
+            try
+            {
+                // For this channel type the association lives under CURRENT_USER
+                if (glbChannelType == 7)
+                {
+                    // OpenSubKey returns null for a missing key, so Close throws
+                    // NullReferenceException, which is caught below and reported as false; that is
+                    // how absence is detected.
+                    userKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\.arb");
+                    userKey.Close();
+                    userKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\arbfile");
+                    userKey.Close();
+                }
+                else
+                {
+                    // Absence of either ".arb" or "arbfile" under CLASSES_ROOT gives false through
+                    // the same NullReferenceException path.
+                    rootKey = Registry.ClassesRoot.OpenSubKey(".arb");
+                    rootKey.Close();
+                    rootKey = Registry.ClassesRoot.OpenSubKey("arbfile");
+                    rootKey.Close();
+                }
+            }
+            catch (System.ArgumentNullException)
+            {
+                return false;
+            }
+            catch (System.Security.SecurityException)
+            {
+                return false;
+            }
+            catch (System.ObjectDisposedException)
+            {
+                return false;
+            }
+            catch (System.NullReferenceException)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public static Boolean createRegKeyRecentFile(String subKey, String[] pInfo)
+        {
+            // If the key doesn't exist, it's created, as well as any subkeys that 
+            // might also need to be created. CreateSubKey opens the subkey with 
+            // Read/Write access.
+            RegistryKey MyTestKey = null;
+            String[] RFile = {   
+                "File1",
+                "File2",
+                "File3",
+                "File4",
+                "File5",
+                "File6",
+                "File7",
+                "File8",
+                "File9",
+                "File10"
+                             };
+
+            // Exactly ten entries are required, one per slot File1..File10; any other length, or a
+            // null argument, writes nothing and returns false.
+            if (subKey != null && pInfo != null && pInfo.Length == 10)
+            {
+                try
+                {
+                    // CreateSubKey opens an existing key or creates it, so saving works on first
+                    // run as well as later ones.
+                    MyTestKey = Registry.CurrentUser.CreateSubKey(subKey);
+
+                    for (int i = 0; i < RFile.Length; i++)
+                    {
+                        // Null or empty entries are stored as "" so every slot is overwritten and
+                        // stale paths from an earlier save do not survive.
+                        if (pInfo[i] != null && pInfo[i].Length > 0)
+                        {
+                            MyTestKey.SetValue(RFile[i], pInfo[i]);
+                        }
+                        else
+                        {
+                            MyTestKey.SetValue(RFile[i], "");
+                        }
+
+                    }
+
+                    MyTestKey.Close();
+                }
+                catch (System.ArgumentNullException)
+                {
+                    return false;
+                }
+                catch (System.Security.SecurityException)
+                {
+                    return false;
+                }
+                catch (System.ArgumentException)
+                {
+                    return false;
+                }
+                catch (System.ObjectDisposedException)
+                {
+                    return false;
+                }
+                catch (System.UnauthorizedAccessException)
+                {
+                    return false;
+                }
+                catch (System.IO.IOException)
+                {
+                    return false;
+                }
+
+                return true;
+            }
+
+            return false;
+        }
+
+        public static String[] getRegKeyRecentFile(String subKey)
+        {
+            if (subKey == null)
+            {
+                return null;
+            }
+
+            String[] PVal = new String[10];
+            RegistryKey MyTestKey = null;
+            String[] RFile = {   
+                "File1",
+                "File2",
+                "File3",
+                "File4",
+                "File5",
+                "File6",
+                "File7",
+                "File8",
+                "File9",
+                "File10"
+                             };
+
+            try
+            {
+                // Only CURRENT_USER is read, matching where createRegKeyRecentFile writes.
+                MyTestKey = Registry.CurrentUser.OpenSubKey(subKey);
+                // A missing key returns null, the same as a failure, so callers cannot tell "never
+                // saved" from an access error.
+                if (MyTestKey == null)
+                {
+                    return null;
+                }
+
+                for (int i = 0; i < RFile.Length; i++)
+                {
+                    // A slot that is absent yields null in the returned array; a slot holding a
+                    // non-string value makes the cast throw InvalidCastException, which is not
+                    // caught here.
+                    PVal[i] = (String)MyTestKey.GetValue(RFile[i]);
+                }
+                MyTestKey.Close();
+            }
+            catch (System.ArgumentNullException)
+            {
+                return null;
+            }
+            catch (System.ArgumentException)
+            {
+                return null;
+            }
+            catch (System.ObjectDisposedException)
+            {
+                return null;
+            }
+            catch (System.Security.SecurityException)
+            {
+                return null;
+            }
+
+            return PVal;
+        }
+
+    }
+}
