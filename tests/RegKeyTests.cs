@@ -16,7 +16,18 @@ namespace AuReco
             return channelType == 7 ? Registry.CurrentUser.CreateSubKey("Software\\Classes") : Registry.ClassesRoot;
         }
 
+        // Each test starts and ends without the keys that any of them makes.
+        public RegKeyTests()
+        {
+            RemoveTestKeys();
+        }
+
         public void Dispose()
+        {
+            RemoveTestKeys();
+        }
+
+        static void RemoveTestKeys()
         {
             Registry.LocalMachine.DeleteSubKeyTree(InstallKey, false);
             Registry.CurrentUser.DeleteSubKeyTree("Software\\RegKeyTests", false);
