@@ -36,12 +36,12 @@ namespace AuReco
         /// Returns true only when both association keys were removed; a failure on the second can
         /// leave ".arb" already deleted.
         /// </summary>
-        public static Boolean deleteRegKeyArb(int glbChannelType)
+        public static Boolean deleteRegKeyArb(int channelType)
         {
             try
             {
                 // For this channel type the association lives under CURRENT_USER
-                if (glbChannelType == 7)
+                if (channelType == 7)
                 {
                     // DeleteSubKeyTree throws ArgumentException when the key does not exist, so a
                     // missing ".arb" returns false and "arbfile" is then not attempted.
@@ -82,7 +82,7 @@ namespace AuReco
         /// Returns true only when both ".arb" and "arbfile" keys exist in the hive chosen by the
         /// channel type.
         /// </summary>
-        public static Boolean checkRegKeyArb(int glbChannelType)
+        public static Boolean checkRegKeyArb(int channelType)
         {
             RegistryKey userKey = null;
             RegistryKey rootKey = null;
@@ -90,7 +90,7 @@ namespace AuReco
             try
             {
                 // For this channel type the association lives under CURRENT_USER
-                if (glbChannelType == 7)
+                if (channelType == 7)
                 {
                     // OpenSubKey returns null for a missing key, so Close throws
                     // NullReferenceException, which is caught below and reported as false; that is
@@ -130,7 +130,7 @@ namespace AuReco
             return true;
         }
 
-        public static Boolean createRegKeyRecentFile(String subKey, String[] pInfo)
+        public static Boolean createRegKeyRecentFile(String subKey, String[] files)
         {
             // If the key doesn't exist, it's created, as well as any subkeys that 
             // might also need to be created. CreateSubKey opens the subkey with 
@@ -151,7 +151,7 @@ namespace AuReco
 
             // Exactly ten entries are required, one per slot File1..File10; any other length, or a
             // null argument, writes nothing and returns false.
-            if (subKey != null && pInfo != null && pInfo.Length == 10)
+            if (subKey != null && files != null && files.Length == 10)
             {
                 try
                 {
@@ -163,9 +163,9 @@ namespace AuReco
                     {
                         // Null or empty entries are stored as "" so every slot is overwritten and
                         // stale paths from an earlier save do not survive.
-                        if (pInfo[i] != null && pInfo[i].Length > 0)
+                        if (files[i] != null && files[i].Length > 0)
                         {
-                            MyTestKey.SetValue(RFile[i], pInfo[i]);
+                            MyTestKey.SetValue(RFile[i], files[i]);
                         }
                         else
                         {
