@@ -15,14 +15,14 @@ namespace AuReco
         public static String getAppPath()
         {
             // A missing install key or missing DLLPath value both yield "", never null.
-            RegistryKey rwk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Pelvitia\\OPRLTRAILCL\\1.0");
-            if (rwk == null)
+            RegistryKey installKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Pelvitia\\OPRLTRAILCL\\1.0");
+            if (installKey == null)
             {
                 return "";
             }
 
-            String appPath = (String)rwk.GetValue("DLLPath");
-            rwk.Close();
+            String appPath = (String)installKey.GetValue("DLLPath");
+            installKey.Close();
 
             if (appPath == null)
             {
