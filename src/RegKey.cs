@@ -135,7 +135,7 @@ namespace AuReco
             // If the key doesn't exist, it's created, as well as any subkeys that 
             // might also need to be created. CreateSubKey opens the subkey with 
             // Read/Write access.
-            RegistryKey MyTestKey = null;
+            RegistryKey recentKey = null;
             String[] RFile = {   
                 "File1",
                 "File2",
@@ -157,7 +157,7 @@ namespace AuReco
                 {
                     // CreateSubKey opens an existing key or creates it, so saving works on first
                     // run as well as later ones.
-                    MyTestKey = Registry.CurrentUser.CreateSubKey(subKey);
+                    recentKey = Registry.CurrentUser.CreateSubKey(subKey);
 
                     for (int i = 0; i < RFile.Length; i++)
                     {
@@ -165,16 +165,16 @@ namespace AuReco
                         // stale paths from an earlier save do not survive.
                         if (files[i] != null && files[i].Length > 0)
                         {
-                            MyTestKey.SetValue(RFile[i], files[i]);
+                            recentKey.SetValue(RFile[i], files[i]);
                         }
                         else
                         {
-                            MyTestKey.SetValue(RFile[i], "");
+                            recentKey.SetValue(RFile[i], "");
                         }
 
                     }
 
-                    MyTestKey.Close();
+                    recentKey.Close();
                 }
                 catch (System.ArgumentNullException)
                 {
@@ -214,8 +214,8 @@ namespace AuReco
                 return null;
             }
 
-            String[] PVal = new String[10];
-            RegistryKey MyTestKey = null;
+            String[] files = new String[10];
+            RegistryKey recentKey = null;
             String[] RFile = {   
                 "File1",
                 "File2",
@@ -232,10 +232,10 @@ namespace AuReco
             try
             {
                 // Only CURRENT_USER is read, matching where createRegKeyRecentFile writes.
-                MyTestKey = Registry.CurrentUser.OpenSubKey(subKey);
+                recentKey = Registry.CurrentUser.OpenSubKey(subKey);
                 // A missing key returns null, the same as a failure, so callers cannot tell "never
                 // saved" from an access error.
-                if (MyTestKey == null)
+                if (recentKey == null)
                 {
                     return null;
                 }
@@ -245,9 +245,9 @@ namespace AuReco
                     // A slot that is absent yields null in the returned array; a slot holding a
                     // non-string value makes the cast throw InvalidCastException, which is not
                     // caught here.
-                    PVal[i] = (String)MyTestKey.GetValue(RFile[i]);
+                    files[i] = (String)recentKey.GetValue(RFile[i]);
                 }
-                MyTestKey.Close();
+                recentKey.Close();
             }
             catch (System.ArgumentNullException)
             {
@@ -266,7 +266,7 @@ namespace AuReco
                 return null;
             }
 
-            return PVal;
+            return files;
         }
 
     }
